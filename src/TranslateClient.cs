@@ -86,9 +86,8 @@ namespace POAutoTranslate
         public string Translate(string text, string from, string to)
         {
             
-            // The phrase and language names are concatenated without URL escaping, so a phrase
-            // containing '&', '#', '+' or spaces changes the query the service receives.
-            String sUrl = "http://mymemory.translated.net/api/get?q=" + text + "&langpair=" + from + "|" + to;
+            // The phrase is escaped so that '&', '#', '+' and spaces reach the service whole.
+            String sUrl = "http://mymemory.translated.net/api/get?q=" + Uri.EscapeDataString(text) + "&langpair=" + from + "|" + to;
              System.Text.StringBuilder sb = new System.Text.StringBuilder();         
             byte[] buf = new byte[8192];        
 
@@ -115,9 +114,7 @@ namespace POAutoTranslate
             //strip token:  "translatedTest": 
             string sToken = "{\"translatedText\":\"";
             int iLeft = tempString.IndexOf(sToken);
-            // The test is greater than zero, not -1, so a reply whose body starts with the token
-            // at index 0 is treated as not found and yields an empty string.
-            if (iLeft > 0)
+            if (iLeft >= 0)
             {
                 iLeft = iLeft + sToken.Length;
                 // The translated text ends at the first "\"}" after the token; a literal quote

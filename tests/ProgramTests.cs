@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using Xunit;
 
 namespace POAutoTranslate.Tests
@@ -32,6 +35,47 @@ namespace POAutoTranslate.Tests
                 Console.SetError(oldError);
             }
             Assert.StartsWith("Unknown language: Klingon\nUsage: ", error.ToString());
+        }
+
+        [Fact]
+        public void MainTranslatesEachPhraseThroughTheService()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Int32 iPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            string sServer = Path.Combine(AppContext.BaseDirectory, "../../../../stubs/mymemory/server.py");
+            Process server = Process.Start("python3", new[] { sServer, iPort.ToString() });
+
+            IWebProxy oldProxy = WebRequest.DefaultWebProxy;
+            TextWriter oldOut = Console.Out;
+            StringWriter output = new StringWriter();
+            try
+            {
+                for (Int32 iTry = 0; ; iTry++)
+                {
+                    try
+                    {
+                        new TcpClient("127.0.0.1", iPort).Dispose();
+                        break;
+                    }
+                    catch (SocketException) when (iTry < 100)
+                    {
+                        System.Threading.Thread.Sleep(100);
+                    }
+                }
+                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + iPort);
+                Console.SetOut(output);
+                Assert.Equal(0, Program.Main(new[] { "English", "French", "Close window", "Save & exit", "" }));
+            }
+            finally
+            {
+                Console.SetOut(oldOut);
+                WebRequest.DefaultWebProxy = oldProxy;
+                server.Kill();
+                server.WaitForExit();
+            }
+            Assert.Equal("Fermer la fenêtre\nEnregistrer & quitter\n\n", output.ToString());
         }
     }
 }
