@@ -23,7 +23,7 @@ namespace POAutoTranslate
         /// <returns>The input string with "\uHHHH" unification to equal utf8 characters</returns>
         private string ProcessUDecoding(string sInput)
         {
-            Regex regexPattern = new Regex(@"\\[uU]([0-9a-f]{4})");
+            Regex regexPattern = new Regex(@"\\[uU]([0-9a-fA-F]{4})");
              return regexPattern.Replace(sInput,
                         delegate(Match match) { return ((char)Int32.Parse(match.Value.Substring(2),
                                                                       System.Globalization.NumberStyles.HexNumber)).ToString(); }
@@ -92,8 +92,8 @@ namespace POAutoTranslate
             byte[] buf = new byte[8192];        
 
             HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(sUrl);
-            HttpWebResponse response = (HttpWebResponse)request.GetResponse();        
-            Stream resStream = response.GetResponseStream();
+            using HttpWebResponse response = (HttpWebResponse)request.GetResponse();        
+            using Stream resStream = response.GetResponseStream();
 
             string tempString = null;
             int count = 0;
