@@ -49,7 +49,7 @@ namespace POAutoTranslate
                         break;
                     default:
                         //Process high order Unicode characters. Also known as "curly" characters.
-                        if ((Int32)(sInput[iCounter]) > 159)
+                        if (sInput[iCounter] > 159)
                         {
                             needEncode = true;
                         }
