@@ -95,19 +95,17 @@ namespace POAutoTranslate
             using HttpWebResponse response = (HttpWebResponse)request.GetResponse();        
             using Stream resStream = response.GetResponseStream();
 
-            string tempString = null;
             int count = 0;
 
             do
             {        
                 count = resStream.Read(buf, 0, buf.Length);                
                 if (count != 0) {
-                   tempString = Encoding.ASCII.GetString(buf, 0, count); //Default encoding is UTF8, but ASCII is enough
-                   sb.Append(tempString);                
+                   sb.Append(Encoding.ASCII.GetString(buf, 0, count)); //Default encoding is UTF8, but ASCII is enough
                 }
 
             } while (count > 0); // any more data to read?
-            tempString = sb.ToString();
+            string tempString = sb.ToString();
             //I dont use JavaScriptSerializer to parse the JSON output, as its complexity cost .NET 3.5 frameworkto install
             //In addition, I cannot hope this simple task make use microsoft assembly, as it may error in linux compatibilty
 
